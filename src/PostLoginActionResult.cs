@@ -1,0 +1,9 @@
+namespace Web_MassUpdater_Tool
+{
+    public enum PostLoginActionResult
+    {
+        NotApplicable,
+        Succeeded,
+        Failed
+    }
+}

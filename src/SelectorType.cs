@@ -1,0 +1,8 @@
+namespace Web_MassUpdater_Tool
+{
+    public enum SelectorType
+    {
+        ID,
+        XPATH
+    }
+}
