@@ -16,7 +16,7 @@ namespace Web_MassUpdater_Tool.Tests
     public class OpenInBrowserTests
     {
         private static int[] DriverAndBrowserIds() =>
-            Process.GetProcesses().Where(p => p.ProcessName == "chromedriver" || p.ProcessName == "chromium").Select(p => p.Id).ToArray();
+            Process.GetProcessesByName("chromedriver").Concat(Process.GetProcessesByName("chromium")).Select(p => p.Id).ToArray();
 
         [Fact]
         public void OpenInBrowser_RefusesInvalidUrl_OpensServedPage_AndClosingTheTrainerEndsTheBrowser()
