@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Web_MassUpdater_Tool;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -50,11 +49,10 @@ namespace Web_MassUpdater_Tool.Tests
 
         private string[] Steps() => Get<ListBox>(_form, "lstTrainerScriptSteps").Items.Cast<string>().ToArray();
 
-        private FormTrainer Open(string? scriptFile = null)
+        private void Open(string? scriptFile = null)
         {
             _form = scriptFile == null ? new FormTrainer(_folder) : new FormTrainer(_folder, Path.Combine(_folder, scriptFile));
             _form.Show();
-            return _form;
         }
 
         private string[] ScriptLines(string name) =>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Web_MassUpdater_Tool;
 using Xunit;
 
 namespace Web_MassUpdater_Tool.Tests
