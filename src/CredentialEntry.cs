@@ -65,12 +65,13 @@ namespace Web_MassUpdater_Tool
         /// Decrypts a Base64 encoded string that was encrypted using DPAPI (current user scope).
         /// </summary>
         /// <param name="encryptedData">The Base64 encoded encrypted string.</param>
-        /// <returns>The original decrypted string, or an empty string if input is null/empty, not valid Base64, or decryption fails.</returns>
+        /// <returns>The original decrypted string, or an empty string if input is null/empty.</returns>
+        /// <exception cref="FormatException">Thrown if the input is not valid Base64.</exception>
+        /// <exception cref="CryptographicException">Thrown if decryption fails.</exception>
         public static string Unprotect(string? encryptedData)
         {
-            // Unlike Protect, this never throws for bad input: bad Base64, wrong user or changed
-            // entropy all return an empty string, so callers cannot tell a failure from an empty
-            // password.
+            // Like Protect, a failure is rethrown: bad Base64, wrong user or changed entropy never
+            // pass for an empty password.
             if (string.IsNullOrEmpty(encryptedData))
             {
                 return string.Empty;
@@ -89,12 +90,12 @@ namespace Web_MassUpdater_Tool
             catch (CryptographicException ex)
             {
                 Debug.WriteLine($"DPAPI Decryption failed: {ex.Message}");
-                return string.Empty;
+                throw;
             }
             catch (FormatException ex)
             {
                 Debug.WriteLine($"Invalid encrypted data format (Base64): {ex.Message}");
-                return string.Empty;
+                throw;
             }
         }
     }

@@ -116,9 +116,10 @@ namespace Web_MassUpdater_Tool
                 // header lines that btnSaveScript_Click writes.
                 if (string.IsNullOrWhiteSpace(line) || line.StartsWith("#")) continue;
 
-                // Only spaces separate tokens. Repeated spaces collapse, and a selector value is
-                // always a single token. Text fields are rebuilt by joining tokens with one space,
-                // so "a   b" reloads as "a b".
+                // Only spaces separate tokens. Repeated spaces collapse, and a selector value or
+                // column name is always a single token, with its spaces saved as %20 (see
+                // EscapeToken). Text fields are rebuilt by joining tokens with one space, so "a   b"
+                // reloads as "a b".
                 string[] parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length == 0) continue;
 
@@ -163,7 +164,7 @@ namespace Web_MassUpdater_Tool
                                 // here does not drop the line. The step is kept without a
                                 // Selector.
                                 if(Enum.TryParse(parts[1], true, out SelectorType vFailSelType)) step.Selector = vFailSelType;
-                                step.SelectorValue = parts[2];
+                                step.SelectorValue = UnescapeToken(parts[2]);
                                 if(int.TryParse(parts[3], out int vFailTimeout)) step.TimeoutSeconds = vFailTimeout;
                             }
                             break;
@@ -174,8 +175,8 @@ namespace Web_MassUpdater_Tool
                                     step.Selector = typeGV;
                                 else { Console.WriteLine($"Trainer - L{lineNumber}: Invalid SelectorType '{parts[1]}'"); continue; }
 
-                                step.SelectorValue = parts[2];
-                                step.Value = parts[3]; // Column Name
+                                step.SelectorValue = UnescapeToken(parts[2]);
+                                step.Value = UnescapeToken(parts[3]); // Column Name
                                 if (int.TryParse(parts[4], out int timeoutGV)) step.TimeoutSeconds = timeoutGV;
                                 else { Console.WriteLine($"Trainer - L{lineNumber}: Invalid Timeout '{parts[4]}'"); continue; }
                                 if (parts.Length > 5 && parts[5].ToUpperInvariant() == "CRITICAL") step.IsCritical = true;
@@ -193,7 +194,7 @@ namespace Web_MassUpdater_Tool
                                 if (Enum.TryParse(parts[1], true, out SelectorType type)) step.Selector = type;
                                 else { Console.WriteLine($"Trainer - L{lineNumber}: Invalid SelectorType '{parts[1]}'"); continue; }
 
-                                step.SelectorValue = parts[2];
+                                step.SelectorValue = UnescapeToken(parts[2]);
                                 var dynamicParts = new List<string>();
                                 int consumedParts = 3; // CMD, Type, Value
 
@@ -230,12 +231,16 @@ namespace Web_MassUpdater_Tool
                             }
                             break;
 
+                        case ScriptActionType.VERIFY_COMPLETE:
+                            if (parts.Length > 1 && parts[1].ToUpperInvariant() == "CRITICAL") step.IsCritical = true;
+                            break;
+
                         // END_IF closes the current nested block
                         case ScriptActionType.END_IF:
                             // The main list at the bottom of the stack is never popped. The END_IF
-                            // line itself is not added to any list.
+                            // step is kept in the list, so saving writes it back.
                             if (stepListStack.Count > 1) stepListStack.Pop();
-                            continue; // Don't add END_IF itself to a list to be displayed in this way
+                            break;
                     }
 
                     stepListStack.Peek().Add(step); // Add current step to the list at the top of the stack
@@ -326,8 +331,8 @@ namespace Web_MassUpdater_Tool
             }
             try
             {
-                // Only one browser per trainer is kept. Any exception in this block leaves
-                // _trainerDriver null.
+                // Only one browser per trainer is kept. Any exception in this block quits the
+                // browser it started and leaves _trainerDriver null.
                 _trainerDriver?.Quit(); _trainerDriver?.Dispose(); // Close existing if any
                 // HideCommandPromptWindow stops the chromedriver console window from appearing.
                 var opts = new ChromeOptions(); var driverService = ChromeDriverService.CreateDefaultService(); driverService.HideCommandPromptWindow = true;
@@ -335,7 +340,11 @@ namespace Web_MassUpdater_Tool
                 _trainerDriver.Navigate().GoToUrl(url);
                 MessageBox.Show("Browser opened. Use your browser's developer tools (F12) to inspect elements and find selectors. Then, fill in the step details below and click 'Add Step'.", "Browser Opened", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch (Exception ex) { MessageBox.Show($"Error opening browser: {ex.Message}", "Browser Error", MessageBoxButtons.OK, MessageBoxIcon.Error); _trainerDriver = null; }
+            catch (Exception ex)
+            {
+                try { _trainerDriver?.Quit(); _trainerDriver?.Dispose(); } catch (Exception) { /* already closed */ }
+                MessageBox.Show($"Error opening browser: {ex.Message}", "Browser Error", MessageBoxButtons.OK, MessageBoxIcon.Error); _trainerDriver = null;
+            }
         }
 
         /// <summary>
@@ -515,14 +524,14 @@ namespace Web_MassUpdater_Tool
                     // A selector is written only when both its type and value are set. This keeps
                     // the type at parts[1] and the value at parts[2] for the loader.
                     if (step.Selector.HasValue && !string.IsNullOrWhiteSpace(step.SelectorValue))
-                        cmdStr += $" {step.Selector!.Value.ToString().ToUpperInvariant()} {step.SelectorValue}";
+                        cmdStr += $" {step.Selector!.Value.ToString().ToUpperInvariant()} {EscapeToken(step.SelectorValue!)}";
 
                     // Token order must match what LoadScriptFromFile reads by position. For
                     // example "GET_VALUE_CREATE_COLUMN XPATH //td Serial 20 CRITICAL" gives
                     // parts[2] = selector, parts[3] = column, parts[4] = timeout and parts[5] =
                     // the flag.
                     if (step.Action == ScriptActionType.INPUT || step.Action == ScriptActionType.URL || step.Action == ScriptActionType.LOG || step.Action == ScriptActionType.WAIT_MS || step.Action == ScriptActionType.GET_VALUE_CREATE_COLUMN)
-                        cmdStr += $" {step.Value ?? string.Empty}";
+                        cmdStr += $" {(step.Action == ScriptActionType.GET_VALUE_CREATE_COLUMN ? EscapeToken(step.Value ?? string.Empty) : step.Value ?? string.Empty)}";
 
                     if (step.Action == ScriptActionType.WAIT_CLICKABLE || step.Action == ScriptActionType.WAIT_INVISIBLE ||
                         step.Action == ScriptActionType.WAIT_VISIBLE || step.Action == ScriptActionType.IF_VISIBLE ||
@@ -546,6 +555,14 @@ namespace Web_MassUpdater_Tool
             }
             catch (Exception ex) { MessageBox.Show($"Error saving script: {ex.Message}", "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
+
+        /// <summary>
+        /// Keeps a selector value or column name one token in the script: "%" is saved as %25 and a
+        /// space as %20, and UnescapeToken reverses both.
+        /// </summary>
+        private static string EscapeToken(string text) => text.Replace("%", "%25").Replace(" ", "%20");
+
+        private static string UnescapeToken(string token) => token.Replace("%20", " ").Replace("%25", "%");
 
         private void btnCloseTrainer_Click(object? sender, EventArgs e) { this.DialogResult = DialogResult.Cancel; this.Close(); }
 

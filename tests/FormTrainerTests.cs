@@ -86,7 +86,7 @@ namespace Web_MassUpdater_Tool.Tests
                 "VERIFY_LOGIN_FAIL_IF_VISIBLE CSS err 5", "VERIFY_LOGIN",
                 "GET_VALUE_CREATE_COLUMN XPATH //td Serial 30 CRITICAL", "GET_VALUE_CREATE_COLUMN ID sn Serial later",
                 "IF_VISIBLE ID popup 3 CRITICAL", "  click id close", "END_IF",
-                "BOGUS ID x", "CLICK CSS .x", "VERIFY_COMPLETE",
+                "BOGUS ID x", "CLICK CSS .x", "VERIFY_COMPLETE critical",
             });
             Open("Login.txt");
             Assert.Equal("Login", Get<TextBox>(_form, "txtTrainerScriptName").Text);
@@ -106,8 +106,12 @@ namespace Web_MassUpdater_Tool.Tests
                 "GET_VALUE_CREATE_COLUMN XPATH //td AsColumn: Serial (Timeout: 30, Critical: True)",
                 "IF_VISIBLE ID popup Val:  (Timeout: 3, Critical: False)",
                 "CLICK ID close Val:  (Timeout: 20, Critical: False)",
-                "VERIFY_COMPLETE   Val:  (Timeout: 20, Critical: False)",
+                "END_IF   Val:  (Timeout: 20, Critical: False)",
+                "VERIFY_COMPLETE   Val:  (Timeout: 20, Critical: True)",
             }, Steps().Select((s, i) => s.Substring($"L{i + 1}: L{i + 1}: ".Length)));
+            Assert.Equal(new[] { "Script Saved" }, Click("btnSaveScript"));
+            Assert.Equal(new[] { "IF_VISIBLE ID popup 3", "CLICK ID close", "END_IF", "VERIFY_COMPLETE CRITICAL" },
+                         ScriptLines("Login.txt").SkipWhile(l => !l.StartsWith("IF_VISIBLE")));
         }
 
         [Fact]
@@ -212,8 +216,13 @@ namespace Web_MassUpdater_Tool.Tests
             Click("btnAddStep");
             Pick(ScriptActionType.INPUT);
             Get<ComboBox>(_form, "cmbStepSelectorType").SelectedItem = SelectorType.XPATH;
-            Get<TextBox>(_form, "txtStepSelectorValue").Text = "//input";
+            Get<TextBox>(_form, "txtStepSelectorValue").Text = "//input[@name='user name']";
             Get<TextBox>(_form, "txtStepValue").Text = "${password}";
+            Click("btnAddStep");
+            Pick(ScriptActionType.GET_VALUE_CREATE_COLUMN);
+            Get<ComboBox>(_form, "cmbStepSelectorType").SelectedItem = SelectorType.XPATH;
+            Get<TextBox>(_form, "txtStepSelectorValue").Text = "//td[2]";
+            Get<TextBox>(_form, "txtStepValue").Text = "Serial Number";
             Click("btnAddStep");
             string[] built = Steps();
 
@@ -228,7 +237,8 @@ namespace Web_MassUpdater_Tool.Tests
             Assert.Equal(new[]
             {
                 "DEFINE new_password changeme", "", "URL http://${ip}/", "LOG Navigated to device ${ip} for scraping.",
-                "WAIT_VISIBLE ID main 7 CRITICAL", "INPUT XPATH //input ${password}",
+                "WAIT_VISIBLE ID main 7 CRITICAL", "INPUT XPATH //input[@name='user%20name'] ${password}",
+                "GET_VALUE_CREATE_COLUMN XPATH //td[2] Serial%20Number 20",
             }, ScriptLines("Empty.txt"));
             _form.Close();
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 using Xunit;
 
 namespace Web_MassUpdater_Tool.Tests
@@ -30,14 +32,17 @@ namespace Web_MassUpdater_Tool.Tests
         }
 
         [Fact]
-        public void DpapiProtector_RoundTrips_AndGivesEmptyForEmptyOrBadInput()
+        public void DpapiProtector_RoundTrips_GivesEmptyForEmpty_AndThrowsOnBadInput()
         {
             string secret = DpapiProtector.Protect("pässword 1");
             Assert.NotEqual("pässword 1", secret);
             Assert.Equal("pässword 1", DpapiProtector.Unprotect(secret));
             Assert.Equal("", DpapiProtector.Protect(""));
             Assert.Equal("", DpapiProtector.Unprotect(""));
-            Assert.Equal("", DpapiProtector.Unprotect("not base64!"));
+            Assert.Throws<FormatException>(() => DpapiProtector.Unprotect("not base64!"));
+            byte[] corrupted = Convert.FromBase64String(secret);
+            corrupted[corrupted.Length - 1] ^= 0xFF;
+            Assert.Throws<CryptographicException>(() => DpapiProtector.Unprotect(Convert.ToBase64String(corrupted)));
         }
     }
 }
