@@ -54,7 +54,7 @@ namespace Web_MassUpdater_Tool
             }
             catch (CryptographicException ex)
             {
-                System.Diagnostics.Debug.WriteLine($"DPAPI Encryption failed: {ex.Message}");
+                Debug.WriteLine($"DPAPI Encryption failed: {ex.Message}");
                 // Encryption failure is rethrown so nothing ever stores an empty or partial
                 // ciphertext in place of a password.
                 throw; // Re-throw to indicate failure

@@ -29,7 +29,7 @@ namespace Web_MassUpdater_Tool
         private string? _editingScriptFilePath; // To know if we are editing an existing script
         private IContainer? components = null;
 
-        // Add a public event that the main form can subscribe to.
+        // Raised after each save, for the main form to subscribe to.
         public event EventHandler<ScriptSavedEventArgs>? ScriptSaved;
 
         // New script or specific script to edit
@@ -421,7 +421,7 @@ namespace Web_MassUpdater_Tool
                 // LineNumber is the 1-based position in the list, rewritten on every refresh, not
                 // the line in the file.
                 _trainerScriptSteps[i].LineNumber = i + 1; // Update line number in object
-                lstTrainerScriptSteps.Items.Add($"L{_trainerScriptSteps[i].LineNumber}: {_trainerScriptSteps[i].ToString()}");
+                lstTrainerScriptSteps.Items.Add($"L{_trainerScriptSteps[i].LineNumber}: {_trainerScriptSteps[i]}");
             }
         }
 
@@ -524,7 +524,7 @@ namespace Web_MassUpdater_Tool
                     // A selector is written only when both its type and value are set. This keeps
                     // the type at parts[1] and the value at parts[2] for the loader.
                     if (step.Selector.HasValue && !string.IsNullOrWhiteSpace(step.SelectorValue))
-                        cmdStr += $" {step.Selector!.Value.ToString().ToUpperInvariant()} {EscapeToken(step.SelectorValue!)}";
+                        cmdStr += $" {step.Selector.Value.ToString().ToUpperInvariant()} {EscapeToken(step.SelectorValue!)}";
 
                     // Token order must match what LoadScriptFromFile reads by position. For
                     // example "GET_VALUE_CREATE_COLUMN XPATH //td Serial 20 CRITICAL" gives
